@@ -21,8 +21,8 @@ public class TouchScaler : MonoBehaviour {
 	void Update() {
 
 		// Integer division, recomputed each frame: a 1080 pixel screen gives a 360 pixel wheel.
-		wheel.WheelSize.x =(int) Screen.height/3;
-		wheel.WheelSize.y = (int)Screen.height / 3;
+		wheel.WheelSize.x = Screen.height / 3;
+		wheel.WheelSize.y = Screen.height / 3;
 
 		// A 1080 pixel screen gives 432: throttle 216 by 432, brake about 346 by 216.
 		float pedalsSize = Screen.height / 2.5f;
