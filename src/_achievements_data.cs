@@ -203,7 +203,6 @@ public class _achievements_data : ScriptableObject
 
         xs.Serialize(xmlTextWriter, xml_data);
 
-        memoryStream = (MemoryStream)xmlTextWriter.BaseStream;
         resultado = UTF8ByteArrayToString(memoryStream.ToArray());
 
         PlayerPrefs.SetString("TAchivementsSaveData", resultado);
@@ -226,29 +225,24 @@ public class _achievements_data : ScriptableObject
         string TAchivementsSaveData = PlayerPrefs.GetString("TAchivementsSaveData");
         XmlSerializer xs = new XmlSerializer(typeof(TAchXML));
         MemoryStream memoryStream = new MemoryStream(StringToUTF8ByteArray(TAchivementsSaveData));
-        XmlTextWriter xmlTextWriter = new XmlTextWriter(memoryStream, Encoding.UTF8);
         XmlReaderSettings readerSettings = new XmlReaderSettings();
         // With a null resolver, external entities and DTDs are never fetched while reading.
         readerSettings.XmlResolver = null;
         xml_data = xs.Deserialize(XmlReader.Create(memoryStream, readerSettings)) as TAchXML;
 
         // Saved data replaces the whole list, so entries that exist only in the asset are dropped.
-        list_achievements = new List<TAchievement>(xml_data.xml_list);
-
-        list_achievements = list_achievements.OrderBy(o => o.s_key_name).ToList();
+        list_achievements = xml_data.xml_list.OrderBy(o => o.s_key_name).ToList();
 	}
 
     private static string UTF8ByteArrayToString(byte[] characters) 
 	{
         UTF8Encoding encoding = new UTF8Encoding();
-        string constructedString = encoding.GetString(characters);
-        return (constructedString);
+        return encoding.GetString(characters);
     }
 
     private static byte[] StringToUTF8ByteArray(string pXmlString) 
 	{
         UTF8Encoding encoding = new UTF8Encoding();
-        byte[] byteArray = encoding.GetBytes(pXmlString);
-        return byteArray;
+        return encoding.GetBytes(pXmlString);
     }
 }
